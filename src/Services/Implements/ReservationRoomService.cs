@@ -1,0 +1,114 @@
+using QLKhachSanAPI.DataAccess;
+using QLKhachSanAPI.Models.Domains;
+using QLKhachSanAPI.Models.DTOs;
+using QLKhachSanAPI.Services.Interfaces;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace QLKhachSanAPI.Services.Implements
+{
+    public class ReservationRoomService : IReservationRoomService
+    {
+        private readonly IUnitOfWork _unitOfWork;
+
+        public ReservationRoomService(IUnitOfWork unitOfWork)
+        {
+            _unitOfWork = unitOfWork;
+        }
+
+        public async Task<bool> CreateReservationRoomAsync(ReservationRoomVM model)
+        {
+            var IsExistedReservation = await _unitOfWork.GuestRepository.GetSingleAsync(model.ReservationID);
+            var IsExistedRoom = await _unitOfWork.GuestRepository.GetSingleAsync(model.RoomID);
+
+            // Both lookups must find a record. Otherwise nothing is inserted and false is returned
+            // rather than an exception.
+            if (IsExistedReservation != null && IsExistedRoom != null)
+            {
+                var tmp = new ReservationRoom
+                {
+                    ReservationID = model.ReservationID,
+                    RoomID = model.RoomID
+                };
+
+                await _unitOfWork.ReservationRoomRepository.InsertAsync(tmp);
+
+                // InsertAsync only stages the new link, and this call persists it.
+                await _unitOfWork.SaveEntitiesAsync();
+
+                return true;
+            }
+
+            return false;
+        }
+
+        public async Task<bool> DeleteAllReservationRoomsAsync()
+        {
+            var rsrooms = await GetAllReservationRoomsAsync();
+
+            foreach (var rsroom in rsrooms)
+            {
+                await _unitOfWork.RoomTypeRepository.DeleteAsync(rsroom.ReservationID);
+                await _unitOfWork.RoomTypeRepository.DeleteAsync(rsroom.RoomID);
+            }
+
+            // One save after the loop commits every staged delete together. It still returns true
+            // when there were no links.
+            await _unitOfWork.SaveEntitiesAsync();
+
+            return true;
+        }
+
+        public async Task<List<ReservationRoom>> GetAllReservationRoomsAsync()
+        {
+            var roomTypes = await _unitOfWork.ReservationRoomRepository.GetAsync();
+
+            return roomTypes;
+        }
+
+        public async Task<List<ReservationRoom>> GetAllReservationRoomsByReservationID(string ID)
+        {
+            // Matches on exact ID equality and returns an empty list when nothing matches.
+            var rsRooms = await _unitOfWork.ReservationRoomRepository.GetAsync(d => d.ReservationID == ID);
+
+            return rsRooms;
+        }
+
+        public async Task<List<ReservationRoom>> GetAllReservationRoomsByRoomID(string ID)
+        {
+            var rsRooms = await _unitOfWork.ReservationRoomRepository.GetAsync(d => d.RoomID == ID);
+
+            return rsRooms;
+        }
+
+        public async Task<bool> UpdateReservationRoomAsync(ReservationRoomVM model)
+        {
+            // The link is found by IdToUpdate, not by its pair of IDs. A missing link throws,
+            // while a failed lookup below returns false.
+            var existedRsRoom = await _unitOfWork.ReservationRoomRepository.GetSingleAsync(model.IdToUpdate);
+            if (existedRsRoom == null)
+            {
+                throw new System.Exception("Reservation Room not found");
+            }
+
+            var IsExistedReservation = await _unitOfWork.GuestRepository.GetSingleAsync(model.ReservationID);
+            var IsExistedRoom = await _unitOfWork.GuestRepository.GetSingleAsync(model.RoomID);
+
+            // If either lookup finds nothing, the link is left unchanged and false is returned.
+            if (IsExistedReservation != null && IsExistedRoom != null)
+            {
+                existedRsRoom.ReservationID = model.ReservationID;
+                existedRsRoom.RoomID = model.RoomID;
+
+                // Update only marks the entity as changed. Nothing is written until
+                // SaveEntitiesAsync.
+                _unitOfWork.ReservationRoomRepository.Update(existedRsRoom);
+
+                await _unitOfWork.SaveEntitiesAsync();
+                return true;
+            }
+
+            return false;
+        }
+    }
+}
