@@ -10,8 +10,6 @@ using QLKhachSanAPI.Models.DAL;
 namespace QLKhachSanAPI.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20231025041417_FixStuffs")]
     public partial class FixStuffs : Migration
     {
         /// <inheritdoc />

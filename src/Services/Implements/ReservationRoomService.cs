@@ -18,8 +18,8 @@ namespace QLKhachSanAPI.Services.Implements
 
         public async Task<bool> CreateReservationRoomAsync(ReservationRoomVM model)
         {
-            var IsExistedReservation = await _unitOfWork.GuestRepository.GetSingleAsync(model.ReservationID);
-            var IsExistedRoom = await _unitOfWork.GuestRepository.GetSingleAsync(model.RoomID);
+            var IsExistedReservation = await _unitOfWork.ReservationRepository.GetSingleAsync(model.ReservationID);
+            var IsExistedRoom = await _unitOfWork.RoomRepository.GetSingleAsync(model.RoomID);
 
             // Both lookups must find a record. Otherwise nothing is inserted and false is returned
             // rather than an exception.
@@ -48,8 +48,7 @@ namespace QLKhachSanAPI.Services.Implements
 
             foreach (var rsroom in rsrooms)
             {
-                await _unitOfWork.RoomTypeRepository.DeleteAsync(rsroom.ReservationID);
-                await _unitOfWork.RoomTypeRepository.DeleteAsync(rsroom.RoomID);
+                await _unitOfWork.ReservationRoomRepository.DeleteAsync(rsroom.ID);
             }
 
             // One save after the loop commits every staged delete together. It still returns true
@@ -91,8 +90,8 @@ namespace QLKhachSanAPI.Services.Implements
                 throw new System.Exception("Reservation Room not found");
             }
 
-            var IsExistedReservation = await _unitOfWork.GuestRepository.GetSingleAsync(model.ReservationID);
-            var IsExistedRoom = await _unitOfWork.GuestRepository.GetSingleAsync(model.RoomID);
+            var IsExistedReservation = await _unitOfWork.ReservationRepository.GetSingleAsync(model.ReservationID);
+            var IsExistedRoom = await _unitOfWork.RoomRepository.GetSingleAsync(model.RoomID);
 
             // If either lookup finds nothing, the link is left unchanged and false is returned.
             if (IsExistedReservation != null && IsExistedRoom != null)

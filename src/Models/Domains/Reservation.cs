@@ -1,0 +1,7 @@
+namespace QLKhachSanAPI.Models.Domains
+{
+    public class Reservation
+    {
+        public string ID { get; set; } = string.Empty;
+    }
+}
