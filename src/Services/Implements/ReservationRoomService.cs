@@ -18,20 +18,20 @@ namespace QLKhachSanAPI.Services.Implements
 
         public async Task<bool> CreateReservationRoomAsync(ReservationRoomVM model)
         {
-            var IsExistedReservation = await _unitOfWork.ReservationRepository.GetSingleAsync(model.ReservationID);
-            var IsExistedRoom = await _unitOfWork.RoomRepository.GetSingleAsync(model.RoomID);
+            var existedReservation = await _unitOfWork.ReservationRepository.GetSingleAsync(model.ReservationID);
+            var existedRoom = await _unitOfWork.RoomRepository.GetSingleAsync(model.RoomID);
 
             // Both lookups must find a record. Otherwise nothing is inserted and false is returned
             // rather than an exception.
-            if (IsExistedReservation != null && IsExistedRoom != null)
+            if (existedReservation != null && existedRoom != null)
             {
-                var tmp = new ReservationRoom
+                var rsRoom = new ReservationRoom
                 {
                     ReservationID = model.ReservationID,
                     RoomID = model.RoomID
                 };
 
-                await _unitOfWork.ReservationRoomRepository.InsertAsync(tmp);
+                await _unitOfWork.ReservationRoomRepository.InsertAsync(rsRoom);
 
                 // InsertAsync only stages the new link, and this call persists it.
                 await _unitOfWork.SaveEntitiesAsync();
@@ -60,24 +60,18 @@ namespace QLKhachSanAPI.Services.Implements
 
         public async Task<List<ReservationRoom>> GetAllReservationRoomsAsync()
         {
-            var roomTypes = await _unitOfWork.ReservationRoomRepository.GetAsync();
-
-            return roomTypes;
+            return await _unitOfWork.ReservationRoomRepository.GetAsync();
         }
 
         public async Task<List<ReservationRoom>> GetAllReservationRoomsByReservationID(string ID)
         {
             // Matches on exact ID equality and returns an empty list when nothing matches.
-            var rsRooms = await _unitOfWork.ReservationRoomRepository.GetAsync(d => d.ReservationID == ID);
-
-            return rsRooms;
+            return await _unitOfWork.ReservationRoomRepository.GetAsync(d => d.ReservationID == ID);
         }
 
         public async Task<List<ReservationRoom>> GetAllReservationRoomsByRoomID(string ID)
         {
-            var rsRooms = await _unitOfWork.ReservationRoomRepository.GetAsync(d => d.RoomID == ID);
-
-            return rsRooms;
+            return await _unitOfWork.ReservationRoomRepository.GetAsync(d => d.RoomID == ID);
         }
 
         public async Task<bool> UpdateReservationRoomAsync(ReservationRoomVM model)
@@ -90,11 +84,11 @@ namespace QLKhachSanAPI.Services.Implements
                 throw new System.Exception("Reservation Room not found");
             }
 
-            var IsExistedReservation = await _unitOfWork.ReservationRepository.GetSingleAsync(model.ReservationID);
-            var IsExistedRoom = await _unitOfWork.RoomRepository.GetSingleAsync(model.RoomID);
+            var existedReservation = await _unitOfWork.ReservationRepository.GetSingleAsync(model.ReservationID);
+            var existedRoom = await _unitOfWork.RoomRepository.GetSingleAsync(model.RoomID);
 
             // If either lookup finds nothing, the link is left unchanged and false is returned.
-            if (IsExistedReservation != null && IsExistedRoom != null)
+            if (existedReservation != null && existedRoom != null)
             {
                 existedRsRoom.ReservationID = model.ReservationID;
                 existedRsRoom.RoomID = model.RoomID;
